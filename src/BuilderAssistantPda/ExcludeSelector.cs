@@ -313,8 +313,8 @@ namespace BuilderAssistantPda
 				int foundIndex = FindExcludeInCb(_currentExclude.ExcludeName);
 				if (foundIndex<0)
 				{
-					// The name is added only once, but the count below is still passed to the data
-					// set on every Add.
+					// The name is added only once; the count below is added to the pair's running
+					// count on every Add.
 					cbExSelCurrExclude.Items.Add(_currentExclude.ExcludeName);
 					foundIndex = FindExcludeInCb(_currentExclude.ExcludeName);
 				}

@@ -694,8 +694,9 @@ namespace TelvaVia.BuilderLib
 				string selectStr = "RoomID = '" + builderRoom.ID.ToString() + "'" +
 					" AND ExcludeID = '" + selExclude.ID.ToString() + "'";
 				DataRow [] selRows = _dataSetContainer.Tables[excludesByRoomTableName].Select(selectStr);
-				// Only a missing pair gets a row. When the pair exists, nothing changes, so adding
-				// 2 doors and then 3 more leaves ExcludeCount at 2.
+				// A missing pair gets a row with addCount. When the pair exists, its ExcludeCount
+				// grows by addCount, so adding 2 doors and then 3 more gives 5. Convert reads the
+				// count whether the column holds an Int32 or, after LoadFromFile, text.
 				if ((selRows != null) && (selRows.Length == 0))
 				{
 					DataRow newExcludeRow = _dataSetContainer.Tables[excludesByRoomTableName].NewRow();
@@ -707,7 +708,9 @@ namespace TelvaVia.BuilderLib
 					selectExcludeRoom.Update(ref newExcludeRow);
 					_dataSetContainer.Tables[excludesByRoomTableName].Rows.Add(newExcludeRow);
 				}
-				// Runs even when no row was added, which also commits a newly created table.
+				else
+					selRows[0]["ExcludeCount"] = Convert.ToInt32(selRows[0]["ExcludeCount"]) + addCount;
+				// Commits the new or changed row, and a newly created table with it.
 				_dataSetContainer.AcceptChanges();
 			}
 		}
