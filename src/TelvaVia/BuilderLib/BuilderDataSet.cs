@@ -93,8 +93,9 @@ namespace TelvaVia.BuilderLib
 		}
 
 		/// <summary>
-		/// A null house gives null. Otherwise the house, its rooms and each room's exclude areas
-		/// are added as rows through their DataRow casts. No ExcludesByRoom rows are written here.
+		/// A null house gives null. Otherwise the new DataSet holds a copy of the house's row, of
+		/// each room's row, and of each exclude area linked to those rooms, once even when it is
+		/// linked to several rooms. No ExcludesByRoom rows are written here.
 		/// </summary>
 		public static DataSet ConstructHouseDataSet(BuilderHouse newHouse)
 		{
@@ -103,13 +104,27 @@ namespace TelvaVia.BuilderLib
 			if (newHouse != null)
 			{
 				returnedDataSet = ConstructHouseDataSet();
-				returnedDataSet.Tables[houseTableName].Rows.Add((DataRow)newHouse);
-				foreach (BuilderRoom oneRoom in newHouse.Rooms)
-				{
-					returnedDataSet.Tables[roomsTableName].Rows.Add((DataRow)oneRoom);
-					foreach (BuilderExcludeArea oneExclude in oneRoom.ExcludedAreas)
-						returnedDataSet.Tables[excludeAreasTableName].Rows.Add((DataRow)oneExclude);
-				}
+				DataRow newRow = returnedDataSet.Tables[houseTableName].NewRow();
+				newHouse.Update(ref newRow);
+				returnedDataSet.Tables[houseTableName].Rows.Add(newRow);
+				BuilderRoom[] tmpRooms = newHouse.Rooms;
+				if (tmpRooms != null)
+					foreach (BuilderRoom oneRoom in tmpRooms)
+					{
+						newRow = returnedDataSet.Tables[roomsTableName].NewRow();
+						oneRoom.Update(ref newRow);
+						returnedDataSet.Tables[roomsTableName].Rows.Add(newRow);
+						BuilderExcludeArea[] tmpExcludes = oneRoom.ExcludedAreas;
+						if (tmpExcludes != null)
+							foreach (BuilderExcludeArea oneExclude in tmpExcludes)
+								if (returnedDataSet.Tables[excludeAreasTableName].Select("GUID = '" + oneExclude.ID.ToString() + "'").Length == 0)
+								{
+									newRow = returnedDataSet.Tables[excludeAreasTableName].NewRow();
+									oneExclude.Update(ref newRow);
+									returnedDataSet.Tables[excludeAreasTableName].Rows.Add(newRow);
+								}
+					}
+				returnedDataSet.AcceptChanges();
 			}
 
 			return returnedDataSet;
