@@ -43,5 +43,38 @@ namespace BuilderAssistant.Tests
 				Assert.False(tmpForm.Visible);
 			}
 		}
+
+		[Fact]
+		public void AddWithNoRoomLinksNothing()
+		{
+			BuilderHouse tmpHouse = Fixture.FreshHouse();
+			Fixture.AddExclude(Fixture.AddRoom(tmpHouse, "Kitchen", 120, 144, 96), "Door", BuilderExcludeArea.ExcludeTypes.Door, 36, 80);
+			tmpHouse.RemoveRoom("Kitchen");
+
+			using (ExcludeSelector tmpForm = new ExcludeSelector())
+			using (Timer tmpTimer = new Timer())
+			{
+				tmpForm.Show();
+				Control<ListView>(tmpForm, "lvExExcludeList").Items[0].Selected = true;
+				// Closes the warning that Add shows.
+				Form tmpWarning = null;
+				tmpTimer.Interval = 200;
+				tmpTimer.Tick += delegate
+				{
+					foreach (Form tmpOpen in Application.OpenForms)
+						if (tmpOpen != tmpForm)
+							tmpWarning = tmpOpen;
+					if (tmpWarning != null)
+						tmpWarning.Close();
+				};
+				tmpTimer.Start();
+				Control<Button>(tmpForm, "btnExSelAdd").PerformClick();
+				tmpTimer.Stop();
+
+				Assert.NotNull(tmpWarning);
+				Assert.Empty(Control<ComboBox>(tmpForm, "cbExSelCurrExclude").Items);
+				Assert.Null(BuilderDataSet.Instance.GetExcludesByRoom());
+			}
+		}
 	}
 }

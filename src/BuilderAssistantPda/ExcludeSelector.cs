@@ -308,7 +308,7 @@ namespace BuilderAssistantPda
 		private void btnExSelAdd_Click(object sender, System.EventArgs e)
 		{
 			_currentExclude = this.GetSelExcludeFromListView();
-			if (_currentExclude != null)
+			if (_currentRoom != null && _currentExclude != null)
 			{
 				int foundIndex = FindExcludeInCb(_currentExclude.ExcludeName);
 				if (foundIndex<0)
@@ -325,7 +325,7 @@ namespace BuilderAssistantPda
 			}
 			else
 			{
-				MessageBox.Show("Select exclude before add to room.",ecProductName,MessageBoxButtons.OK,MessageBoxIcon.Warning,MessageBoxDefaultButton.Button1);
+				MessageBox.Show("Select room and exclude before add.",ecProductName,MessageBoxButtons.OK,MessageBoxIcon.Warning,MessageBoxDefaultButton.Button1);
 			}
 		}
 
