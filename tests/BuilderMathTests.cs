@@ -19,8 +19,15 @@ namespace BuilderAssistant.Tests
 			Assert.Equal("3' 6\"", BuilderMath.ToSqFeetSqInches(504));
 			Assert.Equal(75, BuilderMath.ParseFromFeetInches("6' 3\""));
 			Assert.Equal(75, BuilderMath.ParseFromFeetInches("6", "3"));
-			Assert.Equal("6", tmpFeet.Text);
-			Assert.Equal("3", tmpInches.Text);
+			Assert.Equal("6.00", tmpFeet.Text);
+			Assert.Equal("3.00", tmpInches.Text);
+		}
+
+		[Fact]
+		public void ParsesTextWithOneMark()
+		{
+			Assert.Equal(72, BuilderMath.ParseFromFeetInches("6'"));
+			Assert.Equal(3, BuilderMath.ParseFromFeetInches("3\""));
 		}
 
 		[Fact]

@@ -774,8 +774,18 @@ namespace TelvaVia.BuilderLib
 			else if (File.Exists(pathName) == false)
 				saveStream = File.Create(pathName);
 
+			// The file is closed even when writing throws, so it is not left open.
 			if (saveStream != null)
-				ioSuccessful = SaveToFile(saveStream);
+			{
+				try
+				{
+					ioSuccessful = SaveToFile(saveStream);
+				}
+				finally
+				{
+					saveStream.Close();
+				}
+			}
 
 			return ioSuccessful;
 		}
@@ -815,8 +825,15 @@ namespace TelvaVia.BuilderLib
 			if (File.Exists(pathName) == true)
 			{
 				loadStream = File.OpenRead(pathName);
-				_dataSetContainer = HouseDataSetFromXml(loadStream);
-				loadStream.Close();
+				// The file is closed even when reading throws, so it is not left open.
+				try
+				{
+					_dataSetContainer = HouseDataSetFromXml(loadStream);
+				}
+				finally
+				{
+					loadStream.Close();
+				}
 			}
 		}
 

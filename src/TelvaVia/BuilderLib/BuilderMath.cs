@@ -25,6 +25,8 @@ namespace TelvaVia.BuilderLib
 		/// <returns>Output string with format "feet'x inches"y".</returns>
 		public static string ToFeetInches(double measureInches)
 		{
+			// Rounded to whole inches first, so 71.6 inches carries into 6' 0" and never shows 12".
+			measureInches = Math.Round(measureInches, MidpointRounding.AwayFromZero);
 			double dblFeet = Math.Floor(measureInches/12);
 			double dblInches = measureInches % (double)12.0;
 			
@@ -42,6 +44,9 @@ namespace TelvaVia.BuilderLib
 		/// <returns>Output string with format "feet'x inches"y".</returns>
 		public static string ToSqFeetSqInches(double measureSqInches)
 		{
+			// Rounded to the 12 square inches that one shown inch stands for, so 143 square inches
+			// carries into 1' 0" and never shows 12".
+			measureSqInches = Math.Round(measureSqInches/12.0, MidpointRounding.AwayFromZero)*12.0;
 			double dblSqFeet = Math.Floor(measureSqInches/144.0);
 			// The leftover square inches are taken as a fraction of a square foot and then scaled
 			// by 12 for display. For 504 square inches: floor(3.5) = 3 square feet, (504 − 432) /
@@ -63,10 +68,10 @@ namespace TelvaVia.BuilderLib
 			double dblFeet = Math.Floor(measureInches/12);
 			double dblInches = measureInches % (double)12.0;
 
-			// The same split as ToFeetInches goes into two boxes: 75 inches puts 6 in the feet box
-			// and 3 in the inches box.
-			tbFeetRef.Text = string.Format("{0:F2}", dblFeet.ToString());
-			tbInchesRef.Text = string.Format("{0:F2}", dblInches.ToString());
+			// The same split as ToFeetInches goes into two boxes: 75 inches puts 6.00 in the feet
+			// box and 3.00 in the inches box.
+			tbFeetRef.Text = string.Format("{0:F2}", dblFeet);
+			tbInchesRef.Text = string.Format("{0:F2}", dblInches);
 		}
 
 		/// <summary>
@@ -79,11 +84,14 @@ namespace TelvaVia.BuilderLib
 			double fResult = 0.0;
 
 			// uh, oh, we have to figure out what is feet and what is inches...
+			// Text with an inch mark and no foot mark, such as 3", holds inches alone.
+			if ((feetInchesStr.IndexOf('\'') < 0) && (feetInchesStr.IndexOf('"') >= 0))
+				feetInchesStr = "0'" + feetInchesStr;
 			string[] parseString = feetInchesStr.Split(new char[] {'"', '\''});
 			// Splitting 6' 3" on both marks gives "6", " 3" and "", so the first two parts are
-			// feet and inches. The text must contain at least one mark, or reading the second part
-			// throws.
-			fResult = ParseFromFeetInches(parseString[0], parseString[1]);
+			// feet and inches; an empty inches part, as in 6', counts as 0. The text must contain
+			// at least one mark, or reading the second part throws.
+			fResult = ParseFromFeetInches(parseString[0], (parseString[1].Trim().Length > 0) ? parseString[1] : "0");
 
 			// every time, we should return a well-formed measurement...
 			return fResult;
