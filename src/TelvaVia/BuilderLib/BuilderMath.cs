@@ -28,12 +28,10 @@ namespace TelvaVia.BuilderLib
 			// Rounded to whole inches first, so 71.6 inches carries into 6' 0" and never shows 12".
 			measureInches = Math.Round(measureInches, MidpointRounding.AwayFromZero);
 			double dblFeet = Math.Floor(measureInches/12);
-			double dblInches = measureInches % (double)12.0;
+			double dblInches = measureInches % 12.0;
 			
-			// The $ string turns the doubled braces into the literal format "{0:F0}' {1:F0}\"",
-			// which String.Format then fills. For 75 inches: feet = floor(6.25) = 6 and inches =
-			// 75 % 12 = 3, giving 6' 3".
-			return String.Format($"{{0:F0}}' {{1:F0}}\"", dblFeet, dblInches);
+			// For 75 inches: feet = floor(6.25) = 6 and inches = 75 % 12 = 3, giving 6' 3".
+			return String.Format("{0:F0}' {1:F0}\"", dblFeet, dblInches);
 		}
 
 		/// <summary>
@@ -53,7 +51,7 @@ namespace TelvaVia.BuilderLib
 			// 144 = 0.5, and 0.5 × 12 = 6, giving 3' 6".
 			double dblSqInches = (measureSqInches - dblSqFeet*144.0) / 144.0;
 			
-			return String.Format($"{{0:F0}}' {{1:F0}}\"", dblSqFeet, dblSqInches*12.0);
+			return String.Format("{0:F0}' {1:F0}\"", dblSqFeet, dblSqInches*12.0);
 		}
 
 		/// <summary>
@@ -66,7 +64,7 @@ namespace TelvaVia.BuilderLib
 		public static void FeetInchesToString(double measureInches, ref TextBox tbFeetRef, ref TextBox tbInchesRef)
 		{
 			double dblFeet = Math.Floor(measureInches/12);
-			double dblInches = measureInches % (double)12.0;
+			double dblInches = measureInches % 12.0;
 
 			// The same split as ToFeetInches goes into two boxes: 75 inches puts 6.00 in the feet
 			// box and 3.00 in the inches box.
