@@ -175,9 +175,9 @@ namespace TelvaVia.BuilderLib
 				DataRow[] selRows = _dataSetContainer.Tables[houseTableName].Select("GUID = '" + newHouse.ID.ToString() + "'");
 				if ((selRows != null) && (selRows.Length == 0))
 				{
-					DataRow newProductsRow = _dataSetContainer.Tables[houseTableName].NewRow();
-					newHouse.Update(ref newProductsRow);
-					_dataSetContainer.Tables[houseTableName].Rows.Add(newProductsRow);
+					DataRow newHouseRow = _dataSetContainer.Tables[houseTableName].NewRow();
+					newHouse.Update(ref newHouseRow);
+					_dataSetContainer.Tables[houseTableName].Rows.Add(newHouseRow);
 				}
 				else
 					newHouse.Update(ref selRows[0]);
@@ -290,12 +290,12 @@ namespace TelvaVia.BuilderLib
 			}
 		}
 
-		public void RemoveBuilderRoomFromDataSet(BuilderRoom newRoom)
+		public void RemoveBuilderRoomFromDataSet(BuilderRoom selRoom)
 		{
-			if (newRoom != null)
+			if (selRoom != null)
 				if (_dataSetContainer.Tables.Contains(roomsTableName) == true)
 				{
-					DataRow[] selRows = _dataSetContainer.Tables[roomsTableName].Select("GUID = '" + newRoom.ID.ToString() + "'");
+					DataRow[] selRows = _dataSetContainer.Tables[roomsTableName].Select("GUID = '" + selRoom.ID.ToString() + "'");
 					// Removes only when exactly one row matches. Rows in ExcludesByRoom that name
 					// this room are left untouched.
 					if ((selRows != null) && (selRows.Length == 1))
@@ -476,11 +476,11 @@ namespace TelvaVia.BuilderLib
 			}
 		}
 
-		public void RemoveBuilderExcludeAreaFromDataSet(BuilderExcludeArea newExcludeArea)
+		public void RemoveBuilderExcludeAreaFromDataSet(BuilderExcludeArea selExclude)
 		{
-			if (newExcludeArea != null)
+			if (selExclude != null)
 			{
-				DataRow[] selRows = _dataSetContainer.Tables[excludeAreasTableName].Select("GUID = '" + newExcludeArea.ID.ToString() + "'");
+				DataRow[] selRows = _dataSetContainer.Tables[excludeAreasTableName].Select("GUID = '" + selExclude.ID.ToString() + "'");
 				// Removes only on an exact single match. ExcludesByRoom rows that point at this
 				// area stay.
 				if ((selRows != null) && (selRows.Length == 1))

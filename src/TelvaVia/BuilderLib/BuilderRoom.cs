@@ -121,7 +121,7 @@ namespace TelvaVia.BuilderLib
 		{
 			get
 			{
-				double		wallExcludeArea = 0.0f;
+				double		floorExcludeArea = 0.0f;
 				double		tmpReturn;
 
 				BuilderExcludeArea[] tmpFloorExcludeAreas = ExcludedAreas;
@@ -129,11 +129,11 @@ namespace TelvaVia.BuilderLib
 				{
 					foreach( BuilderExcludeArea ex in tmpFloorExcludeAreas )
 						if( ex.ExcludeType == BuilderExcludeArea.ExcludeTypes.FloorArea )
-							wallExcludeArea += ex.SqInches;
+							floorExcludeArea += ex.SqInches;
 				}
 
 				tmpReturn = (this.Width * this.Length);
-				tmpReturn -= wallExcludeArea;
+				tmpReturn -= floorExcludeArea;
 				_classData["FloorSqInches"] = tmpReturn;
 
 				return tmpReturn;
@@ -181,18 +181,18 @@ namespace TelvaVia.BuilderLib
 		{
 			get
 			{
-				double tmpWallExclude = 0.0f;
+				double tmpTotal = 0.0f;
 				BuilderExcludeArea[]	exAreas = ExcludedAreas;
 
 				if( exAreas != null )
 				{
 					foreach( BuilderExcludeArea e in exAreas )
 					{
-						tmpWallExclude += e.SqInches;
+						tmpTotal += e.SqInches;
 					}
 				}
 
-				return tmpWallExclude;
+				return tmpTotal;
 			}
 		}
 		/// <summary>
