@@ -85,7 +85,7 @@ namespace BuilderAssistantPda
 				if(lvExExcludeList.SelectedIndices.Count > 0)
 				{
 					index = lvExExcludeList.SelectedIndices[0];
-					ListViewItem item = (ListViewItem)lvExExcludeList.Items[index];
+					ListViewItem item = lvExExcludeList.Items[index];
 					// Lookup is by the Name column text, so exclude names must be unique for the
 					// right area to be found.
 					currex = BuilderDataSet.Instance.FindExcludeAreaByName(item.SubItems[0].Text);
